@@ -6,7 +6,7 @@ public class PN_CanvasCompatibility : MonoBehaviour {
 	
 	public void NewsBtn() {
 		// The scene only switches when PSShowNews returns true, meaning news is available.
-		if(PsvPushService.Instance.PSShowNews(true)){
+		if(ObtavelPushService.Instance.PSShowNews(true)){
 			SceneLoader.Instance.SwitchToScene(SceneLoader.Scenes.Push, SceneLoader.TransitionMethod.Default, -1f);
 		}
 	}
@@ -16,6 +16,6 @@ public class PN_CanvasCompatibility : MonoBehaviour {
 	/// </summary>
 	public void ActionBtn() {
 		Debug.Log("ActionBtn");
-		PsvPushService.Instance.PSRunAction();
+		ObtavelPushService.Instance.PSRunAction();
 	}
 }
