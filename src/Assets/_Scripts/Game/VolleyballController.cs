@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using CrossSetings = Assets._Scripts.All.CrossSetings;
 
 namespace Assets._Scripts.Game
 {

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Assets._Scripts.All.Abstract;
 using System;
+using CrossSetings = Assets._Scripts.All.CrossSetings;
 
 namespace Assets._Scripts.Game.Panels
 {

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using System;
 using Assets._Scripts.All.Abstract;
 using DG.Tweening;
+using CrossSetings = Assets._Scripts.All.CrossSetings;
 namespace Assets._Scripts.Game.Panels
 {
     class WinPanel : Panel

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System;
 using Assets._Scripts.All;
 using Assets._Scripts.Game.Code;
+using CrossSetings = Assets._Scripts.All.CrossSetings;
 namespace Assets._Scripts.Game.Ui
 {
     class Ui : MonoBehaviour

@@ -1,0 +1,8 @@
+namespace Assets._Scripts.All.Abstract
+{
+    public enum GameState
+    {
+        Menu,
+        Game
+    }
+}

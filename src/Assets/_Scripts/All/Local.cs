@@ -1,0 +1,12 @@
+namespace Assets._Scripts.All
+{
+    public enum Local
+    {
+        none,
+        ENG,
+        RUS,
+        FRA,
+        PORT,
+        ISP
+    }
+}
