@@ -159,6 +159,7 @@ public class SceneLoader : MonoBehaviour
 	
 	public void ShowLoadingScreen()//this is called from a Delegate of ManagerGoogle
 	{
+		loading_screen.SetActive(true);
 	}
 
 	/// <summary>
@@ -173,6 +174,7 @@ public class SceneLoader : MonoBehaviour
 	
 	void OnInterClosed()//ads subscriber
 	{
+		loading_screen.SetActive(false);
 	}
 	
 	void LoadScene(string scene_to_load)

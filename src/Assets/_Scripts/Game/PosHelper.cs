@@ -15,13 +15,18 @@ namespace Assets._Scripts.Game
             Feature.Invoke(onTime, Disable);
         }
 
-        void Enable() { }
+        /// <summary>
+        /// How near a position must be to count as close to the helper.
+        /// </summary>
+        const float Tolerance = 0.1f;
 
-        void Disable() { }
+        void Enable() { gameObject.SetActive(true); }
+
+        void Disable() { gameObject.SetActive(false); }
 
         public bool CloseTo(Vector3 pos)
         {
-            return false;
+            return Vector3.Distance(transform.position, pos) < Tolerance;
         }
     }
 }

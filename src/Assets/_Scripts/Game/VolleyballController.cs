@@ -109,6 +109,7 @@ namespace Assets._Scripts.Game
         {
             // Relies on SelectebleInit having created _selecteble before the first frame.
             _selecteble.Select();
+            CameraBallFollow();
             #region BACK_BUTTON_PROCESSING
             //PHONE BACK BUTTON
             if (Input.GetKey(KeyCode.Escape) && _state == GameState.Game)
@@ -133,7 +134,7 @@ namespace Assets._Scripts.Game
         }
         protected override void ButtonInitor()
         {
-
+            Interface.PauseButton.OnClick += () => Interface.PausePanel.ShowPanel(Interface.PauseButton.GetComponent<Collider2D>());
         }
 
         protected override void SelectebleInit()

@@ -41,8 +41,7 @@ namespace Assets._Scripts.All.Buttons {
 
 
         protected override IEnumerator _OnMouseExit() {
-            // The exit target is larger than the start scale, not equal to it.
-            var inScale = _startScale + _scleOffset;
+            var inScale = _startScale;
             while(Vector3.Distance(transform.localScale, inScale) > .01f) {
                 if(MouseOverLock)
                     yield break;

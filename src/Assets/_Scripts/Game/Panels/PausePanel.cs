@@ -50,7 +50,7 @@ namespace Assets._Scripts.Game.Panels
             #region PLAY
             // Restart after a win. The high first serve is re-armed and both scores are zeroed,
             // and each setter fires OnScoreChange so the UI refreshes. Win effects are stopped,
-            // and the ball and shadow that Win hid are shown again.
+            // the ball and shadow that Win hid are shown again, and the first serve comes.
             if (VolleyballController.Instance.Score.IsWin)
             {
                 VolleyballController.isFirstStart = true;
@@ -66,6 +66,7 @@ namespace Assets._Scripts.Game.Panels
                 }
                 VolleyballController.Instance.Interface.Ball.gameObject.SetActive(true);
                 VolleyballController.Instance.Interface.Ball._shadow.enabled = true;
+                VolleyballController.Instance.InitBall(this, EventArgs.Empty);
             }
             #endregion
             else
