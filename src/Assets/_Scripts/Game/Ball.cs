@@ -30,7 +30,7 @@ namespace Assets._Scripts.Game
         /// <summary>
         /// How far the top of the arc rises above the straight line between its ends.
         /// </summary>
-        const float ArcHeight = 7f;
+        const float ArcHeight = 5f;
 
         public Animator Animator;
         public SpriteRenderer _shadow;
