@@ -82,6 +82,31 @@ public class CoreTests : EngineTest
         Assert.Equal("####", LocalizationManager.GetString("missing"));
     }
 
+    [Fact]
+    public void EliminatingRandomAvoidsTheLastPickWhereThereIsAnother()
+    {
+        for (var i = 0; i < 20; i++)
+            Assert.Equal(2, C_ElimnateRandom<int>.f_EliminatingRandom(1, new List<int> { 1, 2 }));
+        Assert.Equal(1, C_ElimnateRandom<int>.f_EliminatingRandom(1, new List<int> { 1 }));
+    }
+
+    [Fact]
+    public void FeatureCallsRunAfterTheirTimeAndEndWithTheScene()
+    {
+        var calls = 0;
+        Host.AddScene("Empty", () => { });
+        Feature.Invoke(1, () => calls++);
+        Feature.Invoke(2, () => calls++);
+        Host.Frame(0.5f);
+        Assert.Equal(0, calls);
+        Host.Frame(0.6f);
+        Assert.Equal(1, calls);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Empty");
+        Host.Frame(2);
+        Host.Frame(2);
+        Assert.Equal(1, calls);
+    }
+
     [Selectable]
     public class Item : MonoBehaviour, ISelectable
     {
