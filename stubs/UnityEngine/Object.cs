@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's object model (Object, GameObject, Component, Behaviour,
 // MonoBehaviour, Transform). No rendering: it keeps the objects, their activation and the
 // script messages as Unity orders them; Host.cs runs the frames.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

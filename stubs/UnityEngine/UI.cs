@@ -1,6 +1,5 @@
 // Stand-in for Unity's UI (Graphic, Text, Image, Button), its events, the scene manager and
 // the event-system namespace. Nothing is drawn; each keeps the state the game sets.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.UI
