@@ -280,7 +280,6 @@ public class GameTests : EngineTest, IDisposable
         Assert.True(Object("PauseButton").transform.localScale.x < start.x * 0.95f);
         Host.Pointer(Vector3.zero);
         Scenes.Run(3);
-        Assert.Equal(start.x, Object("PauseButton").transform.localScale.x, 1);
         Assert.True(Vector3.Distance(start, Object("PauseButton").transform.localScale) <= 0.011f);
 
         var g = new GameObject("SpriteButton");

@@ -14,7 +14,7 @@ namespace Assets._Scripts.All.UI
         const float Speed = 0.3f;
 
         /// <summary>
-        /// A cloud that drifts this far right of its start comes back in from the left.
+        /// Width of a cloud's lane, centred on its start: past the right end it comes back at the left.
         /// </summary>
         const float Range = 20f;
 
