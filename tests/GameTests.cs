@@ -192,6 +192,12 @@ public class GameTests : EngineTest, IDisposable
         Assert.False(Object("PausePanel"));
         Scenes.Run(2.5f);
         Assert.Contains(Face.Dolphins, d => d.GetComponent<Animator>().lastPlayed == "Catch");
+
+        Score.FirstPlayer = 4;
+        VolleyballController.Instance.InitBall(Face.Dolphins[0], EventArgs.Empty);
+        Assert.True(Face.WinPanel.Text.enabled);
+        Assert.Equal(1, Face.WinPanel.Text.color.a);
+        Assert.Equal("<color=green>5 : 0</color>", Text("WinText"));
     }
 
     [Fact]

@@ -17,6 +17,8 @@ namespace Assets._Scripts.Game.Panels
         /// </summary>
         public override void ShowPanel()
         {
+            Text.enabled = true;
+            Text.color = new Color(Text.color.r, Text.color.g, Text.color.b, 1);
             Text.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? Score.Parameters.Single : Score.Parameters.Multiple);
             Feature.Invoke(1, () =>
             {
