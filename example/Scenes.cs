@@ -142,10 +142,11 @@ public static class Scenes
         var menu = Add<MenuController>("MenuController");
         menu._clouds = clouds;
         menu._text = title;
-        Button("Play1", menu.transform, () => menu.OnPlay_ButtonClick(true));
-        Button("Play2", menu.transform, () => menu.OnPlay_ButtonClick(false));
-        Button("Easy", menu.transform, () => menu.OnEasy_ButtonClick(!MenuController.isEasy));
-        Button("UnderFour", menu.transform, () => menu.OnUnderFour_ButtonClick(!MenuSetings.UnderFour));
+        menu._Interface = Make("Menu").transform;
+        Button("Play1", menu._Interface, () => menu.OnPlay_ButtonClick(true));
+        Button("Play2", menu._Interface, () => menu.OnPlay_ButtonClick(false));
+        Button("Easy", menu._Interface, () => menu.OnEasy_ButtonClick(!MenuController.isEasy));
+        Button("UnderFour", menu._Interface, () => menu.OnUnderFour_ButtonClick(!MenuSetings.UnderFour));
         var news = Add<PN_CanvasCompatibility>("NewsCanvas");
         Button("News", news.transform, news.NewsBtn);
     }

@@ -83,6 +83,7 @@ public class GameTests : EngineTest, IDisposable
     {
         Play("Play1");
         Assert.Equal(GameState.Game, GameController._state);
+        Assert.False(Object("Play1"));
         Assert.Equal(7, Face.Ball.Position.y, 1);
         Scenes.Run(2.45f);
         var receiver = Face.Dolphins.Single(d => Vector3.Distance(Face.Ball.Position, d.TargetPos.position) < 0.5f);
@@ -154,10 +155,9 @@ public class GameTests : EngineTest, IDisposable
         Play("Play1");
         Score.SecondPlayer++;
         Assert.Equal("<color=red>0 : 1</color>", Text("Score"));
-        Scenes.Press("Play2");
-        Host.Frame(Frame);
+        MenuSetings.IsSingle = false;
         Score.FirstPlayer++;
-        Assert.Equal("<color=green>1</color> : <color=blue>0</color>", Text("Score"));
+        Assert.Equal("<color=green>1</color> : <color=blue>1</color>", Text("Score"));
     }
 
     static void WinFifthPoint()
@@ -226,6 +226,7 @@ public class GameTests : EngineTest, IDisposable
         Assert.False(Object("LoadingScreen"));
         Assert.Equal(GameState.Menu, GameController._state);
         Assert.False(MenuController.IsGame);
+        Assert.True(Object("Play1"));
     }
 
     [Fact]

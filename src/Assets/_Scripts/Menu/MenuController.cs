@@ -9,7 +9,7 @@ namespace Assets._Scripts.Menu
 {
     /// <summary>
     /// The menu of the game scene. Play reloads the scene with IsGame set, and the reloaded scene
-    /// then starts the match.
+    /// then starts the match and hides the menu, whose root is _Interface.
     /// </summary>
     public class MenuController : GameController
     {
@@ -27,6 +27,7 @@ namespace Assets._Scripts.Menu
         {
             if (!IsGame) return;
             _state = GameState.Game;
+            _Interface.gameObject.SetActive(false);
             _clouds.f_Start();
             VolleyballController.Instance.InitBall(this, EventArgs.Empty);
         }
