@@ -12,12 +12,20 @@ static class Program
     {
         for (var i = 0; i + 1 < args.Length; i += 2)
         {
-            switch (args[i])
+            try
             {
-                case "--seed": UnityEngine.Random.InitState(int.Parse(args[i + 1])); break;
-                case "--news": ObtavelPushService.News = args[i + 1]; break;
-                case "--language": Application.systemLanguage = Enum.Parse<SystemLanguage>(args[i + 1], true); break;
-                default: Console.Error.WriteLine("options: --seed N, --news TEXT, --language NAME"); return 2;
+                switch (args[i])
+                {
+                    case "--seed": UnityEngine.Random.InitState(int.Parse(args[i + 1])); break;
+                    case "--news": ObtavelPushService.News = args[i + 1]; break;
+                    case "--language": Application.systemLanguage = Enum.Parse<SystemLanguage>(args[i + 1], true); break;
+                    default: throw new ArgumentException();
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException)
+            {
+                Console.Error.WriteLine("options: --seed N, --news TEXT, --language NAME");
+                return 2;
             }
         }
         Scenes.Register();
