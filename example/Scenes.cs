@@ -90,7 +90,7 @@ public static class Scenes
         helper.gameObject.AddComponent<SpriteRenderer>();
         Host.Set(ball, "_posHelper", helper);
 
-        var pauseButton = Add<SpriteRenderer>("PauseButton", null, 8, 4.3f).gameObject;
+        var pauseButton = Add<SpriteRenderer>("PauseButton", camera.transform, 8, 4.3f).gameObject;
         pauseButton.AddComponent<BoxCollider2D>();
         var pausePanel = Add<PausePanel>("PausePanel", active: false);
         pausePanel.ScoreText = Add<Text>("PauseScore", pausePanel.transform);
@@ -233,6 +233,7 @@ public static class Scenes
             case UIButton b: return b.interactable ? "button" : "button disabled";
             case Collider2D b when !b.enabled: return "collider off";
             case Camera _: return "camera";
+            case Assets._Scripts.All.Abstract.Button h: return $"scale {h.transform.localScale.x:0.##}";
             case Player m: return $"{m.Logic} {m.State}" + (m.RedyGo ? " ready" : "");
             default: return null;
         }
