@@ -142,7 +142,7 @@ public static class Scenes
         var menu = Add<MenuController>("MenuController");
         menu._clouds = clouds;
         menu._text = title;
-        menu._Interface = Make("Menu").transform;
+        menu._Interface = Make("MenuButtons").transform;
         Button("Play1", menu._Interface, () => menu.OnPlay_ButtonClick(true));
         Button("Play2", menu._Interface, () => menu.OnPlay_ButtonClick(false));
         Button("Easy", menu._Interface, () => menu.OnEasy_ButtonClick(!MenuController.isEasy));
