@@ -162,7 +162,6 @@ public class GameTests : EngineTest, IDisposable
 
     static void WinFifthPoint()
     {
-        Play("Play1");
         Score.FirstPlayer = 4;
         VolleyballController.Instance.InitBall(Face.Dolphins[0], EventArgs.Empty);
     }
@@ -170,6 +169,7 @@ public class GameTests : EngineTest, IDisposable
     [Fact]
     public void TheFifthPointShowsTheWinThenThePausePanelWithRestart()
     {
+        Play("Play1");
         WinFifthPoint();
         Assert.True(Object("Fireworks1").GetComponent<ParticleSystem>().isPlaying);
         Assert.False(Object("Ball"));
@@ -184,6 +184,7 @@ public class GameTests : EngineTest, IDisposable
     [Fact]
     public void RestartAfterAWinServesAgain()
     {
+        Play("Play1");
         WinFifthPoint();
         Scenes.Run(2.1f);
         Scenes.Press("PlayRestart");
@@ -193,8 +194,7 @@ public class GameTests : EngineTest, IDisposable
         Scenes.Run(2.5f);
         Assert.Contains(Face.Dolphins, d => d.GetComponent<Animator>().lastPlayed == "Catch");
 
-        Score.FirstPlayer = 4;
-        VolleyballController.Instance.InitBall(Face.Dolphins[0], EventArgs.Empty);
+        WinFifthPoint();
         Assert.True(Face.WinPanel.Text.enabled);
         Assert.Equal(1, Face.WinPanel.Text.color.a);
         Assert.Equal("<color=green>5 : 0</color>", Text("WinText"));
