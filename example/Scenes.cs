@@ -60,8 +60,6 @@ public static class Scenes
         loader.loading_screen.AddComponent<Text>().text = "Loading...";
         loader.splash_scenes.Add(SceneLoader.Scenes.OBTAVEL_Splash);
         loader.first_scene = SceneLoader.Scenes.Game;
-        // Longer than the fade in and out, or the switch to the first scene would be dropped.
-        loader.splash_duration = 3;
         Add<ManagerGoogle>("ManagerGoogle");
         Add<ScreenShotTaker>("ScreenShotTaker");
     }

@@ -196,6 +196,10 @@ public class SceneLoader : MonoBehaviour
 		for(int i=0;i<splash_scenes.Count;i++)
 		{
 			SwitchToScene(splash_scenes[i]);
+			// The splash is shown for splash_duration once its transition has completed, so the next
+			// switch is not dropped.
+			while(IsLoadingLevel())
+				yield return null;
 			yield return new WaitForSeconds(splash_duration);
 		}
 		// After the splash scenes, the push scene is chosen only when news is available.

@@ -42,7 +42,7 @@ public class GameTests : EngineTest, IDisposable
     static void StartUp()
     {
         Host.LoadFirst("InitScene");
-        Scenes.Run(6);
+        Scenes.Run(7);
     }
 
     static void Play(string button)
