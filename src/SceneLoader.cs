@@ -181,7 +181,14 @@ public class SceneLoader : MonoBehaviour
 	{
 		onScreenObscured();
 		SceneManager.LoadScene(scene_to_load);
-		CompleteTransition();
+		// The load takes effect on a later frame, so the banner is placed once the scene is active.
+		IEnumerator Complete()
+		{
+			while(SceneManager.GetActiveScene().name != scene_to_load)
+				yield return null;
+			CompleteTransition();
+		}
+		StartCoroutine(Complete());
 	}
 	
 	public void OnApplicationQuit()
