@@ -23,10 +23,8 @@ namespace Assets._Scripts.Game.Panels
         {
             sender.enabled = false;
             Action onHide = () => sender.enabled = true;
-            // del1 is captured before the removal handler is appended, so the removal targets the
-            // re-enable delegate alone.
-            var del1 = onHide;
-            onHide += () => OnHide -= del1;
+            // The removal handler reads onHide when it runs, so it takes out both handlers.
+            onHide += () => OnHide -= onHide;
             OnHide += onHide;
             ScoreText.text = VolleyballController.Instance.Score.ToString(CrossSetings.MenuSetings.IsSingle ? Score.Parameters.Single : Score.Parameters.Multiple);
             // Sprite 0 is shown after a win and sprite 1 during an ordinary pause.
