@@ -122,9 +122,9 @@ namespace Assets._Scripts.Game
         public override void UnSelect()
         {
             _effect.gameObject.SetActive(false);
-            // The idle animation is delayed by 1 s so the current animation can finish. A Select
-            // that arrives within that second is overridden when the delayed call runs.
-            Feature.Invoke(1f, () => _animator.Play(AnimationState.Idle.ToString()));
+            // The idle animation is delayed by 1 s so the current animation can finish. It is
+            // skipped when a Select has made the member active again within that second.
+            Feature.Invoke(1f, () => { if (State == PlayerState.NonActive) _animator.Play(AnimationState.Idle.ToString()); });
             State = PlayerState.NonActive;
         }
 
