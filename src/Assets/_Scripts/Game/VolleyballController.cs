@@ -112,10 +112,9 @@ namespace Assets._Scripts.Game
             CameraBallFollow();
             #region BACK_BUTTON_PROCESSING
             //PHONE BACK BUTTON
-            if (Input.GetKey(KeyCode.Escape) && _state == GameState.Game)
+            if (Input.GetKeyDown(KeyCode.Escape) && _state == GameState.Game)
             {
-                // Escape reloads the Game scene only during play. GetKey is true on every frame
-                // the key is held.
+                // Escape reloads the Game scene only during play, once per press.
                 Application.LoadLevel("Game");
             }
             #endregion
