@@ -36,7 +36,7 @@ public class LocalizationManager
 				}
 			}
 			// A duplicate key makes Dictionary.Add throw, which stops Init before is_ready is set.
-			languages.Add(pages[i][KEY].ToString(),temp_lang_array);
+			languages.Add(temp_key,temp_lang_array);
 		}
 		is_ready = true;
 	}
