@@ -211,13 +211,12 @@ namespace Assets._Scripts.Game
                 Interface.Ball.transform.localScale = Vector3.one;
                 Feature.Invoke(0, () =>
                 {
-                    var sl = Interface.Dolphins.Cast<Player>().ToList();
-                    sl.AddRange(Interface.PepasFamily.Cast<Player>().ToList());
+                    var players = Interface.Dolphins.Cast<Player>().ToList();
+                    players.AddRange(Interface.PepasFamily);
                     // PepasFamilyMember players are filtered out, so the serve always goes to one
                     // of the remaining players.
-                    var fl = sl.Where(p => !(p is PepasFamilyMember)).ToList();
-                    Player rnd = Feature.Some(fl.ToList());
-                    Interface.Ball.Flight(rnd);
+                    var receivers = players.Where(p => !(p is PepasFamilyMember)).ToList();
+                    Interface.Ball.Flight(Feature.Some(receivers));
                 });
             }
             #endregion
