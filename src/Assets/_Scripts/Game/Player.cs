@@ -164,15 +164,15 @@ namespace Assets._Scripts.Game
 
             if (this is DolphinsFamilyMember)
             {
-                var prelastTarget = Players.Where(p => !(p is DolphinsFamilyMember)).ToList();
-                List<PepasFamilyMember> lastTarget = new List<PepasFamilyMember>();
-                foreach (Player ep in prelastTarget)
+                var opponentPlayers = Players.Where(p => !(p is DolphinsFamilyMember)).ToList();
+                List<PepasFamilyMember> opponents = new List<PepasFamilyMember>();
+                foreach (Player ep in opponentPlayers)
                 {
-                   lastTarget.Add((PepasFamilyMember)ep);
+                   opponents.Add((PepasFamilyMember)ep);
                 }
                 // Picks an opponent, with the previous target passed in, so repeat targets are
                 // handled by the elimination helper.
-                target = C_ElimnateRandom<PepasFamilyMember>.f_EliminatingRandom(_lastTargetPepas, lastTarget);
+                target = C_ElimnateRandom<PepasFamilyMember>.f_EliminatingRandom(_lastTargetPepas, opponents);
                 _lastTargetPepas = (PepasFamilyMember)target;
                
 
@@ -184,13 +184,13 @@ namespace Assets._Scripts.Game
             else
             {
                 if(!MenuSetings.IsSingle) Efects.Add(Ball.Efects.Tracker);
-                               var prelastTarget = Players.Where(p => !(p is PepasFamilyMember)).ToList();
-                List<DolphinsFamilyMember> lastTarget = new List<DolphinsFamilyMember>();
-                foreach (Player dp in prelastTarget)
+                var opponentPlayers = Players.Where(p => !(p is PepasFamilyMember)).ToList();
+                List<DolphinsFamilyMember> opponents = new List<DolphinsFamilyMember>();
+                foreach (Player dp in opponentPlayers)
                 {
-                   lastTarget.Add((DolphinsFamilyMember)dp);
+                   opponents.Add((DolphinsFamilyMember)dp);
                 }
-                target = C_ElimnateRandom<DolphinsFamilyMember>.f_EliminatingRandom(_lastTargetDelph, lastTarget);
+                target = C_ElimnateRandom<DolphinsFamilyMember>.f_EliminatingRandom(_lastTargetDelph, opponents);
                 _lastTargetDelph = (DolphinsFamilyMember)target;
                 members = Players.Where(p => p is PepasFamilyMember);
             }
