@@ -115,7 +115,7 @@ namespace Assets._Scripts.Game
             if (Input.GetKeyDown(KeyCode.Escape) && _state == GameState.Game)
             {
                 // Escape reloads the Game scene only during play, once per press.
-                Application.LoadLevel("Game");
+                Application.LoadLevel(CrossSetings.Scens.Game.ToString());
             }
             #endregion
         }
