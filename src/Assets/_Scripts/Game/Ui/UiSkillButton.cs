@@ -125,7 +125,7 @@ namespace Assets._Scripts.Game.Ui
             while (Time.time < time)
             {
                 // Fill is elapsed / _time. With _time 10 and 4 s elapsed this gives 0.4. The loop
-                // ends before reaching 1, so line 368 sets it exactly.
+                // ends before reaching 1, so the line after it sets it exactly.
                 SkillImage.fillAmount = 1F / _time * (Time.time - startTime);
                 yield return null;
             }
