@@ -54,11 +54,11 @@ namespace Assets._Scripts.All
                         if(OnDoubleClick != null)
                         {
                             Debug.Log(2);
-                            var testType = typeof(T);// reflection for item
-                            var attribute = testType.GetCustomAttributes(true);
+                            var itemType = typeof(T);// reflection for item
+                            var attributes = itemType.GetCustomAttributes(true);
                             // When T carries SelectableAttribute, a double click fires its events
                             // and clears the selection, so no drag follows.
-                            if (attribute.OfType<Attributes.SelectableAttribute>().Any())
+                            if (attributes.OfType<Attributes.SelectableAttribute>().Any())
                             {
                                 Debug.Log(3);
                                 OnDoubleClick(_selectableItem);
