@@ -291,7 +291,7 @@ public class SceneLoader : MonoBehaviour
 	{
 		if(fade_image != null)
 		{
-			TweenCallback StartLayout = () =>
+			TweenCallback StartLoading = () =>
 			{
 				SceneManager.LoadScene(scene_to_load);
 				StartCoroutine(WaitForTransitionComplete(scene_to_load, transition_duration, fade_image));
@@ -303,7 +303,7 @@ public class SceneLoader : MonoBehaviour
 				//This will trigger the interstitial
 				onScreenObscured();
 				
-				StartLayout();
+				StartLoading();
 			}, fade_image, transition_duration);
 		}
 		else
